@@ -32,7 +32,7 @@ public class ServiceTests
     {
         SessionService service = new(null, null, null);
         Session session = new() { Protocol = new(), Instrument = new StandInReader() };
-        var manager = (ReaderProtocolManager)service.GetProtocolManager(session.Protocol, service.GetProtocolRules(session));
+        ReaderProtocolManager manager = (ReaderProtocolManager)service.GetProtocolManager(session.Protocol, service.GetProtocolRules(session));
         Assert.Same(session, ((ProtocolRules)manager.Rules).Session);
         Assert.IsType<DomainStepCreator>(manager.StepCreator);
         manager = (ReaderResultManager)service.GetResultManager(session.Protocol, service.GetResultRules(session));
