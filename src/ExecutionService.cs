@@ -39,10 +39,10 @@ namespace Brimerel.MIP.Reader.Alpha.ApplicationServices
             bool opticalResponseCompensation = Repository.Instance.StoredApplicationSettings.OpticalResponseCompensation;
             bool leavePlateInAfterExecution = Repository.Instance.StoredApplicationSettings.LeavePlateInAfterExecution;
             bool checkPlateBeforeExecution = Repository.Instance.StoredApplicationSettings.CheckPlateBeforeExecution;
-            IInstrument actuaInstrument = Engine.GetActualInstrument();
+            IInstrument actualInstrument = Engine.GetActualInstrument();
             // The tray height is looked up by the plate tray code of the connected instrument, so
             // a different tray gives a different height.
-            decimal zHighPosition = Repository.Instance.GetTrayZHight((int)actuaInstrument.PlateTrayCode);
+            decimal zHighPosition = Repository.Instance.GetTrayZHight((int)actualInstrument.PlateTrayCode);
             Engine.ExecuteSession(session, leavePlateInAfterExecution, zHighPosition, opticalResponseCompensation, checkPlateBeforeExecution);
         }
         protected override void InitializePreExecutionChecker()
